@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenFader : MonoBehaviour {
+	public float fadeSpeed = 1.5f;          // Speed that the screen fades to and from black.
+	public float showLogoDelay = 5;
+	public string nextLevelName;
+
+	/// <summary>
+	/// Despite the names both colours are white; only alpha differs, 0 hidden and 240 for shown.
+	/// </summary>
+	private Color32 colorWhite = new Color32(255, 255, 255, 0);
+	private Color32 colorBlack = new Color32(255, 255, 255, 240);
+	private bool up = true;				// Whether or not the scene is still fading in.
+	
+	private Image image;
+	private Text text;
+
+	void Awake ()
+	{
+		image = this.GetComponent<Image> ();
+		text = this.GetComponent<Text> ();
+		if (image) {
+			image.color = colorWhite;
+		}
+		if (text) {
+			colorWhite = new Color(text.color.r, text.color.g, text.color.b, 0);
+			// Color takes 0..1 floats, so alpha 240 here is far above 1 and lerps toward an
+			// over-range target.
+			colorBlack = new Color(text.color.r, text.color.g, text.color.b, 240);
+			text.color = colorWhite;
+		}
+		
+		// Fades in until showLogoDelay seconds pass, then fades out.
+		Invoke ("ShowLogo", showLogoDelay);
+	}
+
+	void ShowLogo () {
+		up = false;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if(image) {
+			if (up) {
+				// Time.time grows from startup, so the lerp factor soon exceeds 1 and the colour
+				// jumps straight to the target.
+				image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.time);
+			} 
+			else {
+				image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.time);
+				
+				// Once faded out, the next scene loads by name; the call repeats each frame until
+				// the switch happens.
+				if (image.color.a <= 0.01f) {
+					if (nextLevelName != null && !nextLevelName.Equals (string.Empty)) {
+						Application.LoadLevel(nextLevelName);
+					}
+				}
+			}
+		} 
+		else if (text) {
+			if (up) {
+				text.color = Color32.Lerp (text.color, colorBlack, fadeSpeed * Time.time);
+			} 
+			else {
+				text.color = Color32.Lerp (text.color, colorWhite, fadeSpeed * Time.time);
+				
+				if (text.color.a <= 0.01f) {
+					if (nextLevelName != null && !nextLevelName.Equals (string.Empty)) {
+						Application.LoadLevel(nextLevelName);
+					}
+				}
+			}	
+		}
+	}
+}
