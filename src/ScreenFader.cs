@@ -44,12 +44,10 @@ public class ScreenFader : MonoBehaviour {
 	{
 		if(image) {
 			if (up) {
-				// Time.time grows from startup, so the lerp factor soon exceeds 1 and the colour
-				// jumps straight to the target.
-				image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.time);
+				image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
 			} 
 			else {
-				image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.time);
+				image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
 				
 				// Once faded out, the next scene loads by name; the call repeats each frame until
 				// the switch happens.
@@ -62,10 +60,10 @@ public class ScreenFader : MonoBehaviour {
 		} 
 		else if (text) {
 			if (up) {
-				text.color = Color32.Lerp (text.color, colorBlack, fadeSpeed * Time.time);
+				text.color = Color32.Lerp (text.color, colorBlack, fadeSpeed * Time.deltaTime);
 			} 
 			else {
-				text.color = Color32.Lerp (text.color, colorWhite, fadeSpeed * Time.time);
+				text.color = Color32.Lerp (text.color, colorWhite, fadeSpeed * Time.deltaTime);
 				
 				if (text.color.a <= 0.01f) {
 					if (nextLevelName != null && !nextLevelName.Equals (string.Empty)) {

@@ -59,6 +59,12 @@ public class VehicleMobileInput : MonoBehaviour
 				currentInput = accelerometerInput;
 				break;
 		}
+
+		// In the editor the keyboard drives, whatever the player chose.
+		if (Application.isEditor)
+		{
+			currentInput = editorInput;
+		}
 	}
 
 	void Start ()
@@ -131,7 +137,7 @@ public class VehicleMobileInput : MonoBehaviour
 		
 		float steerInput = currentInput.GetSteerInput();
 		lowPassValue = Mathf.Lerp(lowPassValue, steerInput, LowPassFilterFactor);
-		target.steerInput = steerInput;
+		target.steerInput = lowPassValue;
 
 		target.handbrakeInput = HandbrakeInput;
 	}
@@ -178,6 +184,7 @@ public class VehicleMobileInput : MonoBehaviour
 			{
 				Vector3 rotation = mainCamera.transform.rotation.eulerAngles;
 				rotation.z = -acceleration * maxCameraRotation;
+				mainCamera.transform.rotation = Quaternion.Euler(rotation);
 			}
 
 			return acceleration;
