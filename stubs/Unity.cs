@@ -154,7 +154,11 @@ namespace UnityEngine {
 			Gizmos.cubes.Clear ();
 			var routines = coroutines.ToArray ();
 			var behaviours = new List<MonoBehaviour> ();
-			objects.ForEach (go => behaviours.AddRange (go.components.FindAll (c => c is MonoBehaviour).ConvertAll (c => (MonoBehaviour)c)));
+			foreach (GameObject go in objects) {
+				foreach (Component c in go.components) {
+					if (c is MonoBehaviour b) behaviours.Add (b);
+				}
+			}
 
 			foreach (MonoBehaviour b in behaviours) {
 				if (b && !b.awake) {
