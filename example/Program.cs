@@ -15,7 +15,7 @@ ScreenFader fader = logo.gameObject.AddComponent<ScreenFader> ();
 fader.showLogoDelay = 1;
 fader.nextLevelName = "Menu";
 StaticSoundManager music = new GameObject ("Music").AddComponent<StaticSoundManager> ();
-music.musicLoop = new[] { new AudioClip { name = "Theme" }, new AudioClip { name = "Drive" } };
+music.musicLoop = new[] { new AudioClip { name = "Theme", length = 120 }, new AudioClip { name = "Drive", length = 120 } };
 for (int frame = 1; SceneManager.GetActiveScene ().name == null; frame++) {
 	Engine.Frame (step);
 	if (frame % 4 == 0) Console.WriteLine ($"{Time.time:0.0}s logo alpha {logo.color.a:0.00}");

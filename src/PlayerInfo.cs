@@ -40,7 +40,7 @@ public class PlayerInfo {
 		CurrentCarIndex = 0;
 		SelectedControlType = ControlType.ACCELEROMETER;
 		QualityLevel = 2;
-		LevelsCount = 0;
+		LevelsCount = -1;
 		LevelReached = 0;
 		GarageTutorialViewed = false;
 	}

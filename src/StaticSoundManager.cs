@@ -59,9 +59,9 @@ public class StaticSoundManager : MonoBehaviour {
 	void Start () {
 		Audio = GetComponent<AudioSource>();
 
-		// loop is true, so isPlaying stays true and Update never advances to the next clip while a
-		// clip plays.
-		Audio.bypassReverbZones = Audio.bypassListenerEffects = Audio.bypassEffects = Audio.loop = true;		
+		// loop is off, so when a clip ends Update plays the next one.
+		Audio.bypassReverbZones = Audio.bypassListenerEffects = Audio.bypassEffects = true;
+		Audio.loop = false;
 	
 		if (Audio.clip == null && musicLoop.Length == 0) {
 			return;
@@ -86,26 +86,33 @@ public class StaticSoundManager : MonoBehaviour {
 	}
 	
 	public void PlayCurrent () {
-		// Throws if musicLoop is empty.
-		Audio.clip = musicLoop[currentSoundIndex];
+		// With an empty musicLoop the source's own clip plays.
+		if (musicLoop.Length > 0) {
+			Audio.clip = musicLoop[currentSoundIndex];
+		}
+		enabled = true;
 		Audio.Play();
 	}
 	
 	public void PlayNext () {
 		// Wraps to 0 after the last clip; 3 clips go 0,1,2,0.
-		currentSoundIndex = ( currentSoundIndex + 1) % (musicLoop.Length);
+		currentSoundIndex = ( currentSoundIndex + 1) % Mathf.Max(musicLoop.Length, 1);
 		PlayCurrent();
 	}
 	
+	// Stopped or paused, Update leaves the source silent until it plays again.
 	public void Stop () {
+		enabled = false;
 		Audio.Stop();
 	}
 	
 	public void Pause () {
+		enabled = false;
 		Audio.Pause();
 	}
 	
 	public void Play () {
+		enabled = true;
 		Audio.Play();
 	}
 }

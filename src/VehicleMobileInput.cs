@@ -113,6 +113,7 @@ public class VehicleMobileInput : MonoBehaviour
 					break;
 				case Transmission.N:
 					target.brakeInput = BrakeInput;
+					target.throttleInput = 0f;
 					break;
 			}
 		}

@@ -105,6 +105,7 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Component {
 		internal bool awake, started;
+		public bool enabled = true;
 
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add ((this, methodName, Time.time + time));
@@ -120,15 +121,18 @@ namespace UnityEngine {
 	public class Canvas : Component { public float scaleFactor = 1; }
 	public class BoxCollider : Component { public Vector3 size = new Vector3 (1, 1, 1); }
 	public class Sprite : Object {}
-	public class AudioClip : Object {}
+	public class AudioClip : Object { public float length; }
 
 	public class AudioSource : Component {
 		public AudioClip clip;
 		public bool loop, bypassEffects, bypassListenerEffects, bypassReverbZones;
-		public bool isPlaying { get; private set; }
-		public void Play () { isPlaying = clip != null; }
-		public void Stop () { isPlaying = false; }
-		public void Pause () { isPlaying = false; }
+		bool playing;
+		float started;
+		// A clip plays for its length, or on and on when loop is set.
+		public bool isPlaying { get { return playing && (loop || Time.time - started < clip.length); } }
+		public void Play () { playing = clip != null; started = Time.time; }
+		public void Stop () { playing = false; }
+		public void Pause () { playing = false; }
 	}
 
 	public class AsyncOperation {
@@ -174,7 +178,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach (MonoBehaviour b in behaviours) {
-				if (b) Send (b, "Update");
+				if (b && b.enabled) Send (b, "Update");
 			}
 			foreach (var due in invokes.FindAll (i => i.time <= Time.time)) {
 				invokes.Remove (due);

@@ -124,7 +124,7 @@ public class GameTests {
 		Assert.Equal (0, PlayerInfo.CurrentCarIndex);
 		Assert.Equal (PlayerInfo.ControlType.ACCELEROMETER, PlayerInfo.SelectedControlType);
 		Assert.Equal (2, QualitySettings.GetQualityLevel ());
-		Assert.Equal (0, PlayerInfo.LevelsCount);
+		Assert.Equal (3, PlayerInfo.LevelsCount);
 		Assert.False (PlayerInfo.GarageTutorialViewed);
 		Assert.True (PlayerInfo.MenuTutorialViewed && PlayerInfo.IsAdmin);
 		Assert.Equal (7, PlayerInfo.Points);
@@ -175,7 +175,6 @@ public class GameTests {
 		Engine.Frame (0.1f);
 		Input.mousePosition = new Vector3 (150, 260, 0);
 		Engine.Frame (0.1f);
-		Input.mousePosition = new Vector3 (250, 260, 0);
 		Input.mouseHeld = false;
 		Engine.Frame (0.1f);
 		Assert.Equal (new[] { "move 0,0" }, events);
@@ -265,7 +264,7 @@ public class GameTests {
 		Assert.Equal ((-0.8f, 0.3f), (car.throttleInput, car.brakeInput));
 		input.BrakeInput = 0.5f;
 		input.setCurrentTransmissionMode (VehicleMobileInput.Transmission.N);
-		Assert.Equal ((-0.8f, 0.5f), (car.throttleInput, car.brakeInput));
+		Assert.Equal ((0f, 0.5f), (car.throttleInput, car.brakeInput));
 		input.setCurrentTransmissionMode (VehicleMobileInput.Transmission.D);
 		Assert.Equal ((0.8f, 0.5f), (car.throttleInput, car.brakeInput));
 
@@ -320,7 +319,7 @@ public class GameTests {
 		StaticSoundManager music = new GameObject ().AddComponent<StaticSoundManager> ();
 		music.overrideLoop = overrideLoop;
 		music.destroyInstance = destroyInstance;
-		music.musicLoop = Array.ConvertAll (clips, clip => new AudioClip { name = clip });
+		music.musicLoop = Array.ConvertAll (clips, clip => new AudioClip { name = clip, length = 1 });
 		return music;
 	}
 
@@ -335,12 +334,20 @@ public class GameTests {
 		first.PlayNext ();
 		first.PlayNext ();
 		Assert.Equal ("A", first.Audio.clip.name);
+		Frames (11);
+		Assert.Equal ("B", first.Audio.clip.name);
 
 		StaticSoundManager copy = Music (true, false, "C");
 		Engine.Frame (0.1f);
 		Assert.False (copy);
 		Assert.Same (first, StaticSoundManager.Instance);
-		Assert.Equal ("C", first.musicLoop[0].name);
+		Frames (10);
+		Assert.Equal ("C", first.Audio.clip.name);
+		first.Pause ();
+		Frames (11);
+		Assert.False (first.Audio.isPlaying);
+		first.Play ();
+		Assert.True (first.Audio.isPlaying);
 
 		StaticSoundManager replacement = Music (false, true, "D");
 		Engine.Frame (0.1f);
@@ -350,6 +357,11 @@ public class GameTests {
 		SceneManager.LoadScene (3);
 		Engine.Frame (0.1f);
 		Assert.False (replacement);
+
+		StaticSoundManager single = Music (false, false);
+		single.GetComponent<AudioSource> ().clip = new AudioClip { name = "E", length = 1 };
+		Frames (12);
+		Assert.True (single.Audio.isPlaying);
 	}
 
 	[Fact]

@@ -48,8 +48,8 @@ namespace RALNEDEX {
                 // right and down.
                 if (mousePosition.x < pos.x || mousePosition.x > pos.x + rect.width * canvas.scaleFactor ||
                     mousePosition.y > pos.y || mousePosition.y < pos.y - rect.height * canvas.scaleFactor) {
-                    // Leaving the area cancels the press, so a release outside reports no swipe
-                    // from that press.
+                    // Leaving the area cancels the press, so its release reports no swipe, even back
+                    // inside.
                     isPressed = false;
                     return;
                 }
@@ -60,7 +60,7 @@ namespace RALNEDEX {
             }
 
             if (Input.GetMouseButtonUp( 0 )) {
-                if (onSwipe != null) {
+                if (isPressed && onSwipe != null) {
                     // The swipe vector runs from the last sampled position, which the drag branch
                     // updates every held frame, not from where the press began.
                     onSwipe( Input.mousePosition - prevTouchPosition );
