@@ -90,8 +90,7 @@ public class StaticSoundManager : MonoBehaviour {
 		if (musicLoop.Length > 0) {
 			Audio.clip = musicLoop[currentSoundIndex];
 		}
-		enabled = true;
-		Audio.Play();
+		Play();
 	}
 	
 	public void PlayNext () {
