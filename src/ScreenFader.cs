@@ -2,15 +2,15 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ScreenFader : MonoBehaviour {
-	public float fadeSpeed = 1.5f;          // Speed that the screen fades to and from black.
+	public float fadeSpeed = 1.5f;          // Speed that the logo fades in and out.
 	public float showLogoDelay = 5;
 	public string nextLevelName;
 
 	/// <summary>
-	/// Despite the names both colours are white; only alpha differs, 0 hidden and 240 for shown.
+	/// Both colours are white; only alpha differs, 0 hidden and 240 shown.
 	/// </summary>
-	private Color32 colorWhite = new Color32(255, 255, 255, 0);
-	private Color32 colorBlack = new Color32(255, 255, 255, 240);
+	private Color32 colorHidden = new Color32(255, 255, 255, 0);
+	private Color32 colorShown = new Color32(255, 255, 255, 240);
 	private bool up = true;				// Whether or not the scene is still fading in.
 	
 	private Image image;
@@ -21,14 +21,14 @@ public class ScreenFader : MonoBehaviour {
 		image = this.GetComponent<Image> ();
 		text = this.GetComponent<Text> ();
 		if (image) {
-			image.color = colorWhite;
+			image.color = colorHidden;
 		}
 		if (text) {
-			colorWhite = new Color(text.color.r, text.color.g, text.color.b, 0);
+			colorHidden = new Color(text.color.r, text.color.g, text.color.b, 0);
 			// Color takes 0..1 floats, so alpha 240 here is far above 1 and lerps toward an
 			// over-range target.
-			colorBlack = new Color(text.color.r, text.color.g, text.color.b, 240);
-			text.color = colorWhite;
+			colorShown = new Color(text.color.r, text.color.g, text.color.b, 240);
+			text.color = colorHidden;
 		}
 		
 		// Fades in until showLogoDelay seconds pass, then fades out.
@@ -44,10 +44,10 @@ public class ScreenFader : MonoBehaviour {
 	{
 		if(image) {
 			if (up) {
-				image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
+				image.color = Color32.Lerp (image.color, colorShown, fadeSpeed * Time.deltaTime);
 			} 
 			else {
-				image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
+				image.color = Color32.Lerp (image.color, colorHidden, fadeSpeed * Time.deltaTime);
 				
 				// Once faded out, the next scene loads by name; the call repeats each frame until
 				// the switch happens.
@@ -60,10 +60,10 @@ public class ScreenFader : MonoBehaviour {
 		} 
 		else if (text) {
 			if (up) {
-				text.color = Color32.Lerp (text.color, colorBlack, fadeSpeed * Time.deltaTime);
+				text.color = Color32.Lerp (text.color, colorShown, fadeSpeed * Time.deltaTime);
 			} 
 			else {
-				text.color = Color32.Lerp (text.color, colorWhite, fadeSpeed * Time.deltaTime);
+				text.color = Color32.Lerp (text.color, colorHidden, fadeSpeed * Time.deltaTime);
 				
 				if (text.color.a <= 0.01f) {
 					if (nextLevelName != null && !nextLevelName.Equals (string.Empty)) {
