@@ -41,7 +41,7 @@ public class PlayerInfo {
 		SelectedControlType = ControlType.ACCELEROMETER;
 		QualityLevel = 2;
 		LevelsCount = -1;
-		LevelReached = 0;
+		LevelReached = LEVEL_REACHED_NONE;
 		GarageTutorialViewed = false;
 	}
 
