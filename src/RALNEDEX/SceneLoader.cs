@@ -58,7 +58,7 @@ namespace RALNEDEX {
 			}
 			
 			Storage storage = Storage.Instance;
-			storage.sceneIndex = (int)buildSceneIndex;
+			storage.sceneIndex = buildSceneIndex;
 			storage.loadScene = true;
 			SceneManager.LoadSceneAsync((int)OGScene.PRELOADER);
 		}
