@@ -14,7 +14,7 @@ namespace RALNEDEX {
         public delegate void SwipeDelegate( Vector2 swipeVector );
         public SwipeDelegate onSwipe;
 
-        public delegate void MoveDelegate( Vector2 swipeVector );
+        public delegate void MoveDelegate( Vector2 moveVector );
         public MoveDelegate onMove;
 
         public delegate void ZoomDelegate( float zoomDelta );
