@@ -7,7 +7,8 @@ public class ScreenFader : MonoBehaviour {
 	public string nextLevelName;
 
 	/// <summary>
-	/// Both colours are white; only alpha differs, 0 hidden and 240 shown.
+	/// Only alpha differs, 0 hidden and 240 shown; white for an Image, the text's own colour for a
+	/// Text.
 	/// </summary>
 	private Color32 colorHidden = new Color32(255, 255, 255, 0);
 	private Color32 colorShown = new Color32(255, 255, 255, 240);
